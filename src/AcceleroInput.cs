@@ -1,0 +1,59 @@
+using UnityEngine;
+
+public class AcceleroInput : MonoBehaviour
+{
+    public float xcal;
+    public float ycal;
+    public bool vert=true;
+    public float x;
+
+    Matrix4x4 calibrationMatrix;
+    Vector3 val;
+    Vector3 wantedDeadzone = Vector3.zero;
+    void Awake()
+    {
+        GameGUI.RegisterP("calibrateac", calibrateAccelerometer);
+        GameGUI.RegisterP("setaccelo", setaccelo);
+    }
+
+    public void calibarate(object[] o)
+    {
+
+        xcal = Input.acceleration.x;
+        ycal = Input.acceleration.y;
+    }
+    void calibrateAccelerometer(object[] o)
+    {
+        wantedDeadzone = Input.acceleration;
+        Quaternion rotateQuaternion = Quaternion.FromToRotation(new Vector3(0.0f, 0.0f, -1.0f), wantedDeadzone);
+
+        //calculate the deviation 
+        Matrix4x4 matrix = Matrix4x4.TRS(Vector3.zero, rotateQuaternion, new Vector3(1.0f, 1.0f, 1.0f));
+        calibrationMatrix = matrix.inverse;
+        print("calibarating");
+    }
+
+    void setaccelo(object[] o)
+    {
+    }
+
+    Vector3 getAccelerometer(Vector3 accelerator)
+    {
+        Vector3 accel = this.calibrationMatrix.MultiplyVector(accelerator);
+        return accel;
+    }
+
+    void Start()
+    {
+        calibrateAccelerometer(null);
+        setaccelo(null);
+    }
+    void Update()
+    {
+        val = getAccelerometer(Input.acceleration);
+        CrossInput.SetAxis("Horizontal", Mathf.Clamp(val.x * 2, -1, 1));
+        if (vert)
+             CrossInput.SetAxis("Vertical", Mathf.Clamp(val.y * 2, -1, 1));
+        CrossInput.SetAxis("Pitch", Mathf.Clamp(val.y * 2, -1, 1));
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class WindLevel : MonoBehaviour {
+
+	public Vector3[] levels;
+}
