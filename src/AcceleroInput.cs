@@ -33,8 +33,11 @@ public class AcceleroInput : MonoBehaviour
         print("calibarating");
     }
 
+    bool useaccelo;
     void setaccelo(object[] o)
     {
+        if (o != null && o.Length > 0 && o[0] is bool) PlayerPrefs.SetInt("accelerometer", (bool)o[0] ? 1 : 0);
+        useaccelo = PlayerPrefs.GetInt("accelerometer") == 1;
     }
 
     Vector3 getAccelerometer(Vector3 accelerator)
@@ -50,6 +53,7 @@ public class AcceleroInput : MonoBehaviour
     }
     void Update()
     {
+        if (!useaccelo) return;
         val = getAccelerometer(Input.acceleration);
         CrossInput.SetAxis("Horizontal", Mathf.Clamp(val.x * 2, -1, 1));
         if (vert)

@@ -59,6 +59,7 @@ public class Explosive : MonoBehaviour
 			foreach (Camera c in cams) {
 				float dist = Vector3.Distance(c.transform.position, transform.position);
 				if (dist > camShakeDistance) continue;
+				if (c.GetComponentInParent<CameraShake>()) c.GetComponentInParent<CameraShake>().shake = 0.5f;
 			}
 		}
 	}

@@ -82,8 +82,7 @@ public class GameManager : MonoBehaviour
             Destroy(instance.player);
         }
         instance.player = g;
-        // PlayerChanged needs a subscriber before SetPlayer is called.
-        PlayerChanged(g);
+        if (PlayerChanged != null) PlayerChanged(g);
     }
     public static GameObject GetPlayer()
     {

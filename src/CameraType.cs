@@ -1,0 +1,5 @@
+public enum CameraType
+{
+    SmoothFollow,
+    Fixed
+}

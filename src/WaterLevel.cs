@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class WaterLevel : MonoBehaviour
+{
+    public float level;
+}
