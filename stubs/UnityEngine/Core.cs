@@ -275,12 +275,18 @@ namespace UnityEngine
                 if ((t = t?.children.FirstOrDefault(c => c.name == part)) == null) return null;
             return t;
         }
-        public int GetSiblingIndex() { return _parent == null ? 0 : _parent.children.IndexOf(this); }
+        // A root object's siblings are the scene's root objects, in the order they were made.
+        List<Transform> Siblings() { return _parent != null ? _parent.children : Engine.objects.Where(g => g._transform._parent == null).Select(g => g._transform).ToList(); }
+        public int GetSiblingIndex() { return Siblings().IndexOf(this); }
         public void SetSiblingIndex(int index)
         {
-            if (_parent == null) return;
-            _parent.children.Remove(this);
-            _parent.children.Insert(Math.Max(0, Math.Min(index, _parent.children.Count)), this);
+            var list = Siblings();
+            list.Remove(this);
+            list.Insert(Math.Max(0, Math.Min(index, list.Count)), this);
+            if (_parent != null) return;
+            Engine.objects.Remove(go);
+            int next = list.IndexOf(this) + 1;
+            Engine.objects.Insert(next < list.Count ? Engine.objects.IndexOf(list[next].go) : Engine.objects.Count, go);
         }
         public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
         public void SetAsFirstSibling() { SetSiblingIndex(0); }

@@ -10,7 +10,8 @@ using Xunit;
 
 static class Scene
 {
-    /// <summary>An empty world and game registries; the scene built by build is loaded and its first frame run.</summary>
+    /// <summary>An empty world and game registries; the scene built by build is loaded at the end of one frame
+    /// (its objects awake; their Start comes with the next frame).</summary>
     public static void Load(Action build, int level = -1)
     {
         Engine.Reset();
