@@ -19,12 +19,14 @@ public class FlyingCar : SimpleLand
     Vector3 vectorel;
     float throttle;
     public bool savecolor;
+    bool reverse;
 
     void reversegear(object[] v)
     {
 
         bool r = (bool)v[0];
         gear = r ? -1 : 1;
+        reverse = r;
     }
     void setwings(object[] v)
     {
@@ -139,7 +141,7 @@ public class FlyingCar : SimpleLand
         }
         else
         {
-            throttle = forang;
+            throttle = reverse ? -forang : forang;
         }
         throttle = Mathf.Clamp(throttle, -0.3f, 1);
         gear = (int)Mathf.Sign(throttle);
