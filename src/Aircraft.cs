@@ -35,6 +35,9 @@ public class Aircraft : SimpleLand
         if (!flying)
             base.UpdateWheel(ref w);
         else
+        {
             w.collider.motorTorque = 0;
+            w.collider.brakeTorque = 0;
+        }
     }
 }

@@ -22,15 +22,10 @@ public class Breakable : MonoBehaviour
   internal void Crash()
   {
     Breakable[] ar = GetComponentsInChildren<Breakable>();
+    // ar holds this one too; each Crash1 tells its own BreakListeners once.
     foreach (Breakable brk in ar)
     {
       brk.Crash1();
-    }
-    Crash1();
-
-    foreach (BreakListener brk in gameObject.GetComponents<BreakListener>())
-    {
-      brk.OnBreak();
     }
   }
 
