@@ -287,9 +287,7 @@ namespace UnityEngine
         public static bool GetKey(KeyCode key) { return held.TryGetValue(key, out var d) && d; }
         public static bool GetKeyDown(KeyCode key) { return downAt.TryGetValue(key, out var f) && f == Time.frameCount; }
         public static bool GetKeyUp(KeyCode key) { return upAt.TryGetValue(key, out var f) && f == Time.frameCount; }
-        public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
-        public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
     }
 
     public static class Screen
@@ -313,7 +311,6 @@ namespace UnityEngine
         /// <summary>Settable by the host: the language the device reports.</summary>
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
         public static string productName { get { return "Game"; } }
-        public static bool isPlaying { get { return true; } }
         public static void LoadLevel(int index) { SceneManager.LoadScene(index); }
         public static void LoadLevel(string name) { SceneManager.LoadScene(name); }
         public static void OpenURL(string url) { Console.WriteLine("OpenURL " + url); }
@@ -331,7 +328,6 @@ namespace UnityEngine
         public static void SetFloat(string key, float value) { prefs[key] = value; }
         public static void SetString(string key, string value) { prefs[key] = value; }
         public static bool HasKey(string key) { return prefs.ContainsKey(key); }
-        public static void DeleteKey(string key) { prefs.Remove(key); }
         public static void DeleteAll() { prefs.Clear(); }
         public static void Save() { }
     }
@@ -339,7 +335,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
-        public static void LogWarning(object message) { Console.WriteLine(message); }
         public static void LogError(object message) { Console.WriteLine(message); }
         public static void LogException(Exception e) { Console.WriteLine(e); }
     }
@@ -360,7 +355,6 @@ namespace UnityEngine.SceneManagement
 
         /// <summary>Host call: appends a scene, built by the given code, to the build list.</summary>
         public static void AddScene(string name, Action build) { scenes.Add(new KeyValuePair<string, Action>(name, build)); }
-        public static int sceneCountInBuildSettings { get { return scenes.Count; } }
         public static void LoadScene(int sceneBuildIndex)
         {
             if (sceneBuildIndex >= 0 && sceneBuildIndex < scenes.Count) pending = sceneBuildIndex;

@@ -86,7 +86,6 @@ namespace UnityEngine
         public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
     }
     public class SphereCollider : Collider { }
-    public class BoxCollider : Collider { }
 
     public class WheelCollider : Collider
     {
@@ -120,12 +119,8 @@ namespace UnityEngine
 
     public class Collision
     {
-        internal Collision(Collider other, Vector3 relativeVelocity) { collider = other; this.relativeVelocity = relativeVelocity; }
+        internal Collision(Collider other) { collider = other; }
         public Collider collider { get; }
-        public Vector3 relativeVelocity { get; }
-        public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
-        public Rigidbody rigidbody => collider.attachedRigidbody;
     }
 
     public struct RaycastHit
@@ -134,7 +129,6 @@ namespace UnityEngine
         public float distance;
         public Collider collider;
         public Transform transform => collider ? collider.transform : null;
-        public Rigidbody rigidbody => collider ? collider.attachedRigidbody : null;
     }
 
     public struct LayerMask
@@ -143,21 +137,7 @@ namespace UnityEngine
         static readonly Dictionary<string, int> layers = new Dictionary<string, int>
         { ["Default"] = 0, ["TransparentFX"] = 1, ["Ignore Raycast"] = 2, ["Water"] = 4, ["UI"] = 5, ["Player"] = 8, ["Bot"] = 9 };
 
-        public int value;
-        public static implicit operator int(LayerMask mask) => mask.value;
-        public static implicit operator LayerMask(int value) => new LayerMask { value = value };
         public static int NameToLayer(string layerName) => layerName != null && layers.TryGetValue(layerName, out int l) ? l : -1;
-        public static string LayerToName(int layer)
-        {
-            foreach (var kv in layers) if (kv.Value == layer) return kv.Key;
-            return "";
-        }
-        public static int GetMask(params string[] layerNames)
-        {
-            int mask = 0;
-            foreach (string n in layerNames) if (NameToLayer(n) >= 0) mask |= 1 << NameToLayer(n);
-            return mask;
-        }
     }
 
     public static class Physics
@@ -169,13 +149,9 @@ namespace UnityEngine
 
         public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true) =>
             ignored[layer1, layer2] = ignored[layer2, layer1] = ignore;
-        public static bool GetIgnoreLayerCollision(int layer1, int layer2) => ignored[layer1, layer2];
 
         static List<Collider> Colliders(int layerMask) =>
             Engine.Live<Collider>().FindAll(c => c.enabled && (layerMask & (1 << c.gameObject.layer)) != 0);
-
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) =>
-            Raycast(origin, direction, out _, maxDistance, layerMask);
 
         // Nearest hit among the colliders' spheres (not those holding the origin) and the ground.
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
@@ -255,9 +231,8 @@ namespace UnityEngine
                     }
                     else if (!stay)
                     {
-                        Vector3 va = ra != null ? ra.velocity : Vector3.zero, vb = rb != null ? rb.velocity : Vector3.zero;
-                        Send(a, "OnCollisionEnter", new Collision(b, vb - va));
-                        Send(b, "OnCollisionEnter", new Collision(a, va - vb));
+                        Send(a, "OnCollisionEnter", new Collision(b));
+                        Send(b, "OnCollisionEnter", new Collision(a));
                     }
                 }
             var liveSet = new HashSet<Collider>(live);

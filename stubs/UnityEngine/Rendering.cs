@@ -21,12 +21,11 @@ namespace UnityEngine
         bool playing;
         public AudioClip clip;
         public float volume = 1, pitch = 1, minDistance = 1;
-        public bool loop, ignoreListenerPause;
+        public bool ignoreListenerPause;
         // A disabled source does not play.
         public bool isPlaying { get { return playing && isActiveAndEnabled; } }
         public void Play() { playing = isActiveAndEnabled; }
         public void Stop() { playing = false; }
-        public void Pause() { playing = false; }
     }
 
     public class AudioListener : Behaviour { public static bool pause; }
@@ -34,20 +33,17 @@ namespace UnityEngine
     // Counts what it emits; nothing is simulated.
     public class ParticleSystem : Component
     {
-        bool playing, emitting = true;
+        bool emitting = true;
         int count;
-        public bool isPlaying { get { return playing; } }
         public int particleCount { get { return count; } }
         public EmissionModule emission { get { return new EmissionModule(this); } }
 
-        public void Play(bool withChildren = true) { foreach (var p in Systems(withChildren)) p.playing = true; }
-        public void Stop(bool withChildren = true) { foreach (var p in Systems(withChildren)) p.playing = false; }
-        // As the engine: fast-forwards (here: nothing to advance), then leaves the system paused.
+        public void Play(bool withChildren = true) { }
+        // As the engine: fast-forwards (here: nothing to advance); a restart clears the count.
         public void Simulate(float t, bool withChildren = true, bool restart = true)
         {
-            foreach (var p in Systems(withChildren)) { if (restart) p.count = 0; p.playing = false; }
+            foreach (var p in Systems(withChildren)) if (restart) p.count = 0;
         }
-        public void Emit(int count) { this.count += count; }
         public void Emit(Vector3 position, Vector3 velocity, float size, float lifetime, Color32 color) { count++; }
         ParticleSystem[] Systems(bool withChildren) { return withChildren ? GetComponentsInChildren<ParticleSystem>(true) : new[] { this }; }
 
@@ -64,9 +60,6 @@ namespace UnityEngine
     {
         Dictionary<string, bool> bools = new Dictionary<string, bool>();
         public void SetTrigger(string name) { bools[name] = true; }
-        public void ResetTrigger(string name) { bools[name] = false; }
-        public void SetBool(string name, bool value) { bools[name] = value; }
-        public bool GetBool(string name) { return bools.TryGetValue(name, out bool v) && v; }
     }
 
     public class Shader : Object
@@ -80,7 +73,6 @@ namespace UnityEngine
         Dictionary<string, Color> colors = new Dictionary<string, Color>();
         public Shader shader;
         public Material(Shader shader) { this.shader = shader; }
-        public Material(Material source) { name = source.name; shader = source.shader; colors = new Dictionary<string, Color>(source.colors); }
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         public void SetColor(string name, Color value) { colors[name] = value; }
         public Color GetColor(string name) { return colors.TryGetValue(name, out Color c) ? c : default(Color); }
@@ -88,16 +80,9 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        public bool enabled = true;
         // The renderer's own array: no per-renderer material instances are made.
         public Material[] materials = new Material[0];
-        public Material[] sharedMaterials { get { return materials; } set { materials = value; } }
-        public Material material
-        {
-            get { return materials.Length > 0 ? materials[0] : null; }
-            set { if (materials.Length == 0) materials = new Material[1]; materials[0] = value; }
-        }
-        public Material sharedMaterial { get { return material; } set { material = value; } }
+        public Material material { get { return materials.Length > 0 ? materials[0] : null; } }
     }
 
     public class MeshRenderer : Renderer { }
@@ -124,14 +109,11 @@ namespace UnityEngine
     public class Sprite : Object
     {
         Sprite() { }
-        public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture, rect = rect }; }
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite(); }
     }
 
     public class TextAsset : Object
     {
-        public TextAsset() : this("") { }
         public TextAsset(string text) { this.text = text; }
         public string text { get; private set; }
     }
@@ -139,7 +121,6 @@ namespace UnityEngine
     public class GUITexture : Behaviour
     {
         public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
-        public Texture texture;
         public Rect pixelInset;
         // pixelInset placed at the viewport position of the transform.
         public bool HitTest(Vector3 screenPosition)
@@ -154,7 +135,6 @@ namespace UnityEngine
     {
         public string text = "";
         public int fontSize;
-        public Color color = Color.white;
     }
 
     public static class GUI
@@ -181,7 +161,6 @@ namespace UnityEngine
     public static class Resources
     {
         public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
-        public static Object Load(string path) { return Load(path, typeof(Object)); }
 
         // path + any extension under the output's Resources folder: text files as TextAsset,
         // images as a blank Texture2D or Sprite; missing or of another type: null.

@@ -7,7 +7,7 @@ namespace UnityEngine.UI
 {
     public class Graphic : MonoBehaviour { public Color color = Color.white; }
     public class MaskableGraphic : Graphic { }
-    public class Text : MaskableGraphic { public string text = ""; public int fontSize = 14; }
+    public class Text : MaskableGraphic { public string text = ""; }
     public class Image : MaskableGraphic { public Sprite sprite; }
     public class RawImage : MaskableGraphic { public Texture texture; }
 
@@ -16,10 +16,9 @@ namespace UnityEngine.UI
 
     public class Slider : Selectable
     {
-        float m_MinValue, m_MaxValue = 1, m_Value;
-        public float minValue { get { return m_MinValue; } set { m_MinValue = value; this.value = m_Value; } }
+        float m_MaxValue = 1, m_Value;
         public float maxValue { get { return m_MaxValue; } set { m_MaxValue = value; this.value = m_Value; } }
-        public float value { get { return m_Value; } set { m_Value = Mathf.Clamp(value, m_MinValue, m_MaxValue); } }
+        public float value { get { return m_Value; } set { m_Value = Mathf.Clamp(value, 0, m_MaxValue); } }
     }
 
     public class ScrollRect : MonoBehaviour { public Vector2 normalizedPosition; }
@@ -58,13 +57,9 @@ namespace UnityEngine.UI
                 AddVert(new UIVertex { position = m.vertices[i], color = i < m.colors.Length ? (Color32)m.colors[i] : UIVertex.simpleVert.color });
             indices.AddRange(m.triangles);
         }
-        public int currentVertCount { get { return verts.Count; } }
-        public int currentIndexCount { get { return indices.Count; } }
         public void Clear() { verts.Clear(); indices.Clear(); }
         public void AddVert(UIVertex v) { verts.Add(v); }
         public void AddTriangle(int idx0, int idx1, int idx2) { indices.AddRange(new[] { idx0, idx1, idx2 }); }
-        public void PopulateUIVertex(ref UIVertex vertex, int i) { vertex = verts[i]; }
-        public void SetUIVertex(UIVertex vertex, int i) { verts[i] = vertex; }
         // One vertex per index: the triangle list.
         public void GetUIVertexStream(List<UIVertex> stream)
         {
@@ -98,7 +93,7 @@ namespace UnityEngine.EventSystems
     // Host call shape: new PointerEventData { position = …, delta = … }.
     public class PointerEventData : BaseEventData
     {
-        public Vector2 position, delta, pressPosition;
+        public Vector2 position, delta;
     }
 
     public static class ExecuteEvents
@@ -141,7 +136,6 @@ namespace UnityEngine.Events
         [NonSerialized] List<UnityAction> calls;
         List<UnityAction> Calls { get { return calls ?? (calls = new List<UnityAction>()); } }
         public void AddListener(UnityAction call) { Calls.Add(call); }
-        public void RemoveListener(UnityAction call) { Calls.RemoveAll(c => c.Equals(call)); }
         public void Invoke() { foreach (var c in Calls.ToArray()) c(); }
     }
 }
