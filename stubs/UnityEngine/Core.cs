@@ -115,15 +115,8 @@ namespace UnityEngine
         public T GetComponentInChildren<T>(bool includeInactive = false) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
-            var list = new List<T>();
-            Collect(_transform, includeInactive, list);
-            return list.ToArray();
-        }
-        static void Collect<T>(Transform t, bool inactive, List<T> list)
-        {
-            if (!inactive && !t.gameObject.activeInHierarchy) return;
-            list.AddRange(t.gameObject.GetComponents<T>());
-            foreach (Transform c in t) Collect(c, inactive, list);
+            return Engine.Subtree(_transform).Where(t => includeInactive || t.gameObject.activeInHierarchy)
+                .SelectMany(t => t.gameObject.GetComponents<T>()).ToArray();
         }
         public T GetComponentInParent<T>()
         {

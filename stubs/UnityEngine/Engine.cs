@@ -152,7 +152,7 @@ namespace UnityEngine
                         if (now) Wake(c); else if (c is Behaviour b) Sleep(b);
         }
 
-        static IEnumerable<Transform> Subtree(Transform t)
+        internal static IEnumerable<Transform> Subtree(Transform t)
         {
             yield return t;
             foreach (var c in t.children.ToList())
