@@ -19,6 +19,9 @@ static class Program
 
     static void BuildScene()
     {
+        // The GameManager wakes first: its Awake clears the registries that the others fill in theirs.
+        var manager = Make("GameManager").AddComponent<GameManager>();
+        manager.disableOnPause = new GameObject[0];
         // The player's car, set on the spawn point by GameManager.
         car = Make("FlyingCar");
         car.tag = "Player";
@@ -48,8 +51,6 @@ static class Program
         flying.wheels = wheels;
         flying.Torque = 600;
 
-        var manager = Make("GameManager").AddComponent<GameManager>();
-        manager.disableOnPause = new GameObject[0];
         Make("baspos").transform.position = new Vector3(0, 0.5f, 0);
         Make("CrossInput").AddComponent<CrossInput>();
         var assets = Make("AssetManager").AddComponent<AssetManager>();
@@ -77,10 +78,10 @@ static class Program
         lm.Failed = failed;
 
         // The follow camera with its shake and the touch controls.
-        var cam = Make("Main Camera", null, typeof(Camera), typeof(CameraShake));
-        cam.tag = "MainCamera";
-        Make("Offset", cam.transform);
-        cam.AddComponent<NewCamera>();
+        var rig = Make("CameraRig");
+        var offset = Make("Offset", rig.transform);
+        Make("Main Camera", offset.transform, typeof(Camera), typeof(CameraShake)).tag = "MainCamera";
+        rig.AddComponent<NewCamera>();
         pedal = Make("Pedal", hud.transform, typeof(RectTransform));
         var axis = pedal.AddComponent<CrossAxis>();
         axis.axis = "Vertical";
@@ -100,7 +101,7 @@ static class Program
         {
             Engine.Step();
             if (frame % 50 == 0)
-                Console.WriteLine("t={0:0}s speed {1:0.0} km/h position {2}", Time.time, car.GetComponent<FlyingCar>().speed, car.transform.position);
+                Console.WriteLine("t={0:0}s speed {1:0.0} km/h position {2} camera {3}", Time.time, car.GetComponent<FlyingCar>().speed, car.transform.position, Camera.main.transform.position);
             if (complete.activeSelf)
             {
                 Console.WriteLine("Level complete after {0:0.0} s", Time.time);

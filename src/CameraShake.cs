@@ -24,7 +24,10 @@ public class CameraShake : MonoBehaviour {
             lpos = rr;
             shake -= Time.deltaTime * 1.5f;
             if (shake<0)
+            {
                 transform.Translate(- lpos);
+                lpos = Vector3.zero;
+            }
         }
     }
 

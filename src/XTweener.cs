@@ -32,7 +32,8 @@ public abstract class XTweener : MonoBehaviour
     if (resetAndPlayOnEnable)
     {
       SetValue();
-      PlayForward();
+      factor = 0;
+      forward = true;
       running = true;
     }
   }

@@ -264,6 +264,8 @@ public class Jobs11To20Tests
 		Near(car.position, cam.transform.position);
 		Click(sw);
 		Near(a.localPosition, cam.offset.localPosition);
+		var shake = Add<CameraShake>("Shake"); Frames(20); CameraShake.Shake(0.5f); Frames(20); // a second shake ends at rest too
+		Near(Vector3.zero, shake.transform.position);
 	}
 
 	[Fact]

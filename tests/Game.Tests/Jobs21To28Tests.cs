@@ -194,16 +194,19 @@ public class Jobs21To28Tests
     [Fact]
     public void Job26_Gradients_ColourByHeightAndByXWithTweenValues()
     {
-        XGradient v = null; XHGradient h = null;
+        XGradient v = null; XHGradient h = null; Image fade = null;
         Load(() =>
         {
+            (fade = Scene.Add<Image>("Fade")).gameObject.AddComponent<XTweenAlpha>(); // an opaque graphic fades in from 0
             var g = Scene.Make("Grad"); g.SetActive(false);
             g.AddComponent<XTweenColor>().to = Color.red;
             g.AddComponent<XTweenAlpha>().to = 0.6f;
             v = g.AddComponent<XGradient>(); h = g.AddComponent<XHGradient>();
             g.SetActive(true);
         });
-        Scene.Frames(30);
+        Scene.Frames(1);
+        Assert.True(fade.color.a < 0.1f);
+        Scene.Frames(29);
         var mesh = new Mesh { vertices = new[] { new Vector3(0, 0, 0), new Vector3(0, 50, 0), new Vector3(0, 25, 0) }, colors = new Color[3] };
         v.ModifyMesh(mesh);
         var vh = new VertexHelper();
