@@ -37,7 +37,7 @@ public class CrossInput : MonoBehaviour
     /// </summary>
     public void OnLevelWasLoaded(int level)
     {
-        foreach (string val in axis.Keys)
+        foreach (string val in new List<string>(axis.Keys))
         {
             axis[val] = 0;
         }

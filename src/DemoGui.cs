@@ -21,8 +21,8 @@ public class DemoGui : MonoBehaviour
 	
 	void Update ()
 	{
-		index = controller.GetIndex();
 		if(controller) {
+			index = controller.GetIndex();
 			weapon.text = controller.weapons[index].name;
 			description.text = Strings.weaponDesc[index];
 		}

@@ -21,7 +21,7 @@ public class Explode : MonoBehaviour
 			for (int i=0;i<amount;i++) {
 				var var_scale = UnityEngine.Random.Range(scale/3, scale);
 
-				var newfragment = Instantiate(BlastPiece, transform.position + new Vector3(UnityEngine.Random.Range(-2, 2), UnityEngine.Random.Range(-2, 2), UnityEngine.Random.Range(-2, 2)), Quaternion.identity) as GameObject;
+				var newfragment = Instantiate(BlastPiece, transform.position + new Vector3(UnityEngine.Random.Range(-2f, 2f), UnityEngine.Random.Range(-2f, 2f), UnityEngine.Random.Range(-2f, 2f)), Quaternion.identity) as GameObject;
 				newfragment.transform.localScale = new Vector3(var_scale, var_scale, var_scale);
 				if (newfragment.GetComponent<Rigidbody>())
 					newfragment.GetComponent<Rigidbody>().velocity = speed/2;

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 
 
@@ -19,7 +20,7 @@ public static class GameData
     public static void AddCarSpec(string key, Color o)
     {
         // Stored as "r,g,b" with two decimals and alpha dropped, e.g. "0.80,0.30,0.10".
-        PlayerPrefs.SetString("Car_"+currentCar+"_"+key, o.r.ToString("0.00")+","+o.g.ToString("0.00")+","+o.b.ToString("0.00"));
+        PlayerPrefs.SetString("Car_"+currentCar+"_"+key, o.r.ToString("0.00", CultureInfo.InvariantCulture)+","+o.g.ToString("0.00", CultureInfo.InvariantCulture)+","+o.b.ToString("0.00", CultureInfo.InvariantCulture));
 
     }
     public static string GetCarSpec(string key, string def = "")

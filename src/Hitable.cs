@@ -8,7 +8,7 @@ public class Hitable : MonoBehaviour {
         if (Dead)
             return;
         HP -= val;
-        if (HP < 0)
+        if (HP <= 0)
         {
             Dead = true;
             OnDead();

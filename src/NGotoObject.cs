@@ -16,7 +16,7 @@ public class NGotoObject : MonoBehaviour , IPointerClickHandler {
 
         if(todisable==string.Empty && togo == string.Empty) {
             tod = NavigationManager.current;
-            tog = NavigationManager.current.previous;
+            tog = NavigationManager.current ? NavigationManager.current.previous : null;
             if(NavigationManager.current && NavigationManager.current.previous) {
                 NavigationManager.current.previous.previous = NavigationManager.current;
                 NavigationManager.current = NavigationManager.current.previous;

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 public static class Utility {
 	public static void DisableChild(this Transform t){
@@ -10,7 +11,7 @@ public static class Utility {
 	
 	public static Color Parsecolor(this Color c, string color){
 		string[] val = color.Split (',');
-		return new Color ((float)double.Parse(val [0]), (float)double.Parse(val [1]), (float)double.Parse(val [2]));
+		return new Color ((float)double.Parse(val [0], CultureInfo.InvariantCulture), (float)double.Parse(val [1], CultureInfo.InvariantCulture), (float)double.Parse(val [2], CultureInfo.InvariantCulture));
 		
 	}
 	internal static bool IsPrefabGhost(this Transform This)

@@ -34,7 +34,7 @@ public class XGradient : BaseMeshEffect
 
     // Colours are lerped by height: the lowest vertex gets bottomColor and the highest gets
     // topColor. With y from 0 to 50, a vertex at 25 gets the midpoint colour.
-    if (!IsActive())
+    if (!IsActive() || aMesh.vertices.Length == 0)
       return;
 
     var vertices = aMesh.vertices;

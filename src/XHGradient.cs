@@ -52,7 +52,7 @@ public class XHGradient : BaseMeshEffect
       bottomColor = alpha2;
     }
     // Repeated here because the method is public and can be called without ModifyMesh.
-    if (!IsActive())
+    if (!IsActive() || vertexList.Count == 0)
       return;
 
     int count = vertexList.Count;

@@ -55,11 +55,11 @@ public class YokePad : MonoBehaviour, IDragHandler, IEndDragHandler
 
     if (deadzone != 0)
     {
-      // Remaps values past the deadzone. With deadzone 0.2, hor 0.3 becomes 0.5.
+      // Remaps values past the deadzone. With deadzone 0.2, hor 0.3 becomes 0.125 and full deflection stays 1.
       if (Mathf.Abs(hor) < deadzone)
         hor = 0f;
       else
-        hor = (Mathf.Abs(hor) - deadzone) * (1 / deadzone) * Mathf.Sign(hor);
+        hor = (Mathf.Abs(hor) - deadzone) / (1 - deadzone) * Mathf.Sign(hor);
     }
     CrossInput.SetAxis("Horizontal", hor);
     CrossInput.SetAxis("Pitch", pitch);

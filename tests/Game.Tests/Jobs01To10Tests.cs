@@ -198,9 +198,9 @@ public class Jobs01To10Tests
         Scene.Frames(3);
         Scene.Drag(w, new Vector2(100, 0), new Vector2(0, 100)); Assert.Equal(-0.225f, H, 3);
         Scene.Frames(50); Assert.Equal(0, H, 2);
-        // × 1920 / 1280: (30, 60) of 100; 0.3 past the 0.2 deadzone is 0.5
+        // × 1920 / 1280: (30, 60) of 100; 0.3 is 0.1 of the 0.8 past the 0.2 deadzone
         ExecuteEvents.Execute(y, new PointerEventData { delta = new Vector2(20, 40) }, ExecuteEvents.dragHandler);
-        Assert.Equal(0.5f, H, 3); Assert.Equal(0.6f, CrossInput.GetAxis("Pitch"), 3);
+        Assert.Equal(0.125f, H, 3); Assert.Equal(0.6f, CrossInput.GetAxis("Pitch"), 3);
         ExecuteEvents.Execute(y, new PointerEventData(), ExecuteEvents.endDragHandler);
         Assert.Equal(0, H); Assert.Equal(0, CrossInput.GetAxis("Pitch"));
         Assert.True(y.transform.localPosition == Vector3.zero);

@@ -1,4 +1,5 @@
 // Jobs 11-20 of JOBS.md, through scenes laid out in code.
+using System.Globalization;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -66,11 +67,10 @@ public class Jobs11To20Tests
 			btn = Make("Paint", null, typeof(Image)); btn.GetComponent<Image>().color = c;
 			btn.AddComponent<PaintButton>().TargetKey = "carcolor";
 		});
-		Frames(1); Click(btn);
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE"); // a decimal comma
+		try { Frames(1); Click(btn); SM.LoadScene(0); Frames(1); } finally { CultureInfo.CurrentCulture = CultureInfo.InvariantCulture; }
 		Assert.True(body.material.color == c);
 		Assert.True(body.material.GetColor("_ReflectColor") == new Color(0.8f, 0.3f, 0.05f));
-		SM.LoadScene(0); Frames(1);
-		Assert.True(body.material.color == c);
 	}
 
 	// L1: 2 waypoints, a drop, a trigger under a Health; L2: a 1 s timer, a drop. Quest item "drop".
@@ -243,6 +243,15 @@ public class Jobs11To20Tests
 	}
 
 	[Fact]
+	public void Job17_BackWithNoPreviousPanel_LeavesNoneCurrent()
+	{
+		NGotoObject back = null;
+		Load(() => { Menu(); back = shop.GetComponentInChildren<NGotoObject>(true); });
+		Frames(1); back.OnPointerClick(null); back.OnPointerClick(null);
+		Assert.Null(NavigationManager.current);
+	}
+
+	[Fact]
 	public void Job18_NewCamera_FollowsPlayer_CameraswitchCycles()
 	{
 		NewCamera cam = null; Transform car = null, a = null, b = null; GameObject sw = null;
@@ -343,7 +352,7 @@ public class Jobs11To20Tests
 			var t = Add<DestroyTimer>("T"); t.time = 1; t.todestroy = t.gameObject;
 		});
 		Frames(1);
-		a.Hit(101); b.Hit(101); Frames(1);
+		a.Hit(101); b.Hit(100); Frames(1);
 		Assert.False(a);
 		Assert.Equal("Street", F("Wreck(Clone)").transform.parent.name);
 		Assert.Equal(50, F("B").GetComponent<Rigidbody>().mass);

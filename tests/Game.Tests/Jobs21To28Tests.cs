@@ -213,6 +213,7 @@ public class Jobs21To28Tests
         foreach (var x in new[] { -50, 50, 0 }) vh.AddVert(new UIVertex { position = new Vector3(x, 0, 0) });
         vh.AddTriangle(0, 1, 2);
         h.ModifyMesh(vh);
+        h.ModifyMesh(new VertexHelper()); v.ModifyMesh(new Mesh()); // an empty Text
         var s = new List<UIVertex>(); vh.GetUIVertexStream(s);
         var want = new[] { new Color32(0, 0, 0, 153), new Color32(255, 0, 0, 153), new Color32(127, 0, 0, 153) };
         Assert.Equal(want, mesh.colors.Select(c => (Color32)c));
