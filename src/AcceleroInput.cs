@@ -42,8 +42,7 @@ public class AcceleroInput : MonoBehaviour
 
     Vector3 getAccelerometer(Vector3 accelerator)
     {
-        Vector3 accel = this.calibrationMatrix.MultiplyVector(accelerator);
-        return accel;
+        return calibrationMatrix.MultiplyVector(accelerator);
     }
 
     void Start()

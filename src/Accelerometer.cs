@@ -2,9 +2,6 @@ using UnityEngine;
 
 public class Accelerometer : MonoBehaviour
 {
-    public Accelerometer()
-    {
-    }
     void Awake()
     {
     }

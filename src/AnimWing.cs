@@ -4,9 +4,6 @@ using System.Reflection;
 public class AnimWing : MonoBehaviour
 {
     public Transform trans;
-    public AnimWing()
-    {
-    }
     [System.Reflection.ObfuscationAttribute(Exclude = true)]
     public void SetWings(int val)
     {
@@ -19,15 +16,14 @@ public class AnimWing : MonoBehaviour
     public void resetkanat(int val)
     {
         print("reset " + val);
-        bool a = val == 1;
-        if (a)
+        if (val == 1)
         {
             GetComponentInParent<HeliCar>().SetFly(true);
         }
         else
         {
             GetComponentInParent<HeliCar>().SetFly(false);
-            resetrotation = transform;
+            resetrotation = true;
             time = 1;
         }
     }

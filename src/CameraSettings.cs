@@ -4,9 +4,6 @@ public class CameraSettings : MonoBehaviour
 {
 
     public Transform[] FixedPoints;
-    public CameraSettings()
-    {
-    }
     [ContextMenu("Set points")]
     public void AutoSet()
     {

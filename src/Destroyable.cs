@@ -22,7 +22,7 @@ public class Destroyable : Hitable {
     {
         if (destroyed)
         {
-            GameObject g = (GameObject)Instantiate(destroyed);
+            GameObject g = Instantiate(destroyed);
             g.transform.parent = transform.parent;
             g.transform.position = transform.position;
             g.transform.rotation = transform.rotation;

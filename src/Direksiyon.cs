@@ -59,7 +59,7 @@ public class Direksiyon : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDr
     public void OnBeginDrag(PointerEventData eventData)
     {
         dokundumu = true;
-        deltarot = Mathf.Atan2(eventData.position.y - normalekranpos.y, eventData.position.x - normalekranpos.x) * Mathf.Rad2Deg; ;
+        deltarot = Mathf.Atan2(eventData.position.y - normalekranpos.y, eventData.position.x - normalekranpos.x) * Mathf.Rad2Deg;
         ldown = eventData.position;
     }
     public void OnDrag(PointerEventData eventData)
@@ -68,10 +68,9 @@ public class Direksiyon : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDr
 
 
         float rot = Mathf.Atan2(eventData.position.y - normalekranpos.y, eventData.position.x - normalekranpos.x) * Mathf.Rad2Deg;
-        var val = rot;
         // Skips jumps of 150 degrees or more, which occur when atan2 wraps between 180 and -180.
-        if (Mathf.Abs(val - deltarot) < 150)
-            wheelrot += val - deltarot;
+        if (Mathf.Abs(rot - deltarot) < 150)
+            wheelrot += rot - deltarot;
         if (wheelrot > maxRot)
         {
             wheelrot = maxRot;
@@ -80,7 +79,7 @@ public class Direksiyon : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDr
         {
             wheelrot = -maxRot;
         }
-        deltarot = val;
+        deltarot = rot;
         recti.eulerAngles = new Vector3(0, 0, wheelrot);
         ldown = eventData.position;
         CrossInput.SetAxis("Horizontal", -wheelrot / maxRot);

@@ -156,11 +156,9 @@ public class FlyingCar : SimpleLand
             float vconst = 0.5f;
             rigidbody.AddForce(transform.right * -vectorel.x * vconst, ForceMode.Acceleration);
             vectorel.Normalize();
-            foreach (Wheel ck in wheels)
+            foreach (Wheel w in wheels)
             {
-                Wheel w = ck;
-                Vector3 angular_current = rigidbody.angularVelocity;
-                angular = transform.InverseTransformVector(angular_current);
+                angular = transform.InverseTransformVector(rigidbody.angularVelocity);
                 rigidbody.AddForceAtPosition(w.transform.right * Mathf.Sign(w.transform.localPosition.x) * rigidbody.mass * 6 * throttle * w.force, w.transform.position);
             }
 

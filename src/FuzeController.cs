@@ -52,7 +52,7 @@ public class FuzeController : MonoBehaviour
         {
             if (Vector3.Dot(transform.forward, target.transform.position - transform.position) > 0)
             {
-                Vector3 gg = Camera.main.GetComponent<Camera>().WorldToScreenPoint(target.transform.position);
+                Vector3 gg = Camera.main.WorldToScreenPoint(target.transform.position);
                 Rect sd = new Rect(0, 0, Screen.width, Screen.height);
                 if (sd.Contains(gg))
                 {

@@ -106,8 +106,7 @@ public class HeliCar : SimpleLand {
 
             //vertical variables
             vectorel = transform.InverseTransformVector(rigidbody.velocity).normalized;
-            Vector3 angular_current = rigidbody.angularVelocity;
-            angular = transform.InverseTransformVector(angular_current);
+            angular = transform.InverseTransformVector(rigidbody.angularVelocity);
 
             //adding throttle and propeller force
             rigidbody.AddForce(propeller.up * rigidbody.mass * propspeed * proppower * Time.deltaTime);

@@ -40,8 +40,8 @@ public class NewCamera : MonoBehaviour {
     public void SetCam(NewCameraSettings.CameraSetting c)
     {
         type = c.type;
-        offset.transform.localPosition = c.container.localPosition;
-        offset.transform.localRotation = c.container.localRotation;
+        offset.localPosition = c.container.localPosition;
+        offset.localRotation = c.container.localRotation;
     }
 
     void LateUpdate()

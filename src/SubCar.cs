@@ -29,14 +29,12 @@ public class SubCar : SimpleLand {
 		dens = GetComponentInChildren<Buoyancy> ();
 	}
 	private void reversegear(object[] v){
-		var val = (bool) v[0];
-		gear = val ? -1 : 1;
+		gear = (bool) v[0] ? -1 : 1;
 	}
 	
 	private bool nos;
 	private void nitrobut(object[] v){
-		var val = (bool) v[0];
-		nos = val;
+		nos = (bool) v[0];
 	}
 	
 	private float wheelangle;
@@ -157,8 +155,7 @@ public class SubCar : SimpleLand {
 			}
 			
 			foreach (Wheel w in wheels) {
-				var rototo = rigidbody.angularVelocity;
-				angular = transform.InverseTransformVector (rototo);
+				angular = transform.InverseTransformVector (rigidbody.angularVelocity);
 				float nosspec = nos ? 1.5f : 1f;
 				if (w.transform.position.y > watlev) {
 					nosspec *= .5f;
