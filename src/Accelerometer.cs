@@ -7,15 +7,15 @@ public class Accelerometer : MonoBehaviour
     }
     void Update()
     {
-        float main = Input.acceleration.x;
-        if (Mathf.Abs(main) < 0.03f)
+        float tilt = Input.acceleration.x;
+        if (Mathf.Abs(tilt) < 0.03f)
         {
             CrossInput.SetAxis("Horizontal", 0);
             return;
         }
         else
         {
-            CrossInput.SetAxis("Horizontal", main * 2);
+            CrossInput.SetAxis("Horizontal", tilt * 2);
         }
     }
 }

@@ -21,9 +21,9 @@ public class Breakable : MonoBehaviour
 
   internal void Crash()
   {
-    Breakable[] ar = GetComponentsInChildren<Breakable>();
-    // ar holds this one too; each Crash1 tells its own BreakListeners once.
-    foreach (Breakable brk in ar)
+    Breakable[] breakables = GetComponentsInChildren<Breakable>();
+    // breakables holds this one too; each Crash1 tells its own BreakListeners once.
+    foreach (Breakable brk in breakables)
     {
       brk.Crash1();
     }

@@ -19,10 +19,10 @@ public class Explode : MonoBehaviour
 	{
 		if (BlastPiece) {
 			for (int i=0;i<amount;i++) {
-				var var_scale = UnityEngine.Random.Range(scale/3, scale);
+				var pieceScale = UnityEngine.Random.Range(scale/3, scale);
 
 				var newfragment = Instantiate(BlastPiece, transform.position + new Vector3(UnityEngine.Random.Range(-2f, 2f), UnityEngine.Random.Range(-2f, 2f), UnityEngine.Random.Range(-2f, 2f)), Quaternion.identity) as GameObject;
-				newfragment.transform.localScale = new Vector3(var_scale, var_scale, var_scale);
+				newfragment.transform.localScale = new Vector3(pieceScale, pieceScale, pieceScale);
 				if (newfragment.GetComponent<Rigidbody>())
 					newfragment.GetComponent<Rigidbody>().velocity = speed/2;
 				if (newfragment.GetComponent<Explosive>())

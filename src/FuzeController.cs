@@ -52,16 +52,16 @@ public class FuzeController : MonoBehaviour
         {
             if (Vector3.Dot(transform.forward, target.transform.position - transform.position) > 0)
             {
-                Vector3 gg = Camera.main.WorldToScreenPoint(target.transform.position);
-                Rect sd = new Rect(0, 0, Screen.width, Screen.height);
-                if (sd.Contains(gg))
+                Vector3 screenPoint = Camera.main.WorldToScreenPoint(target.transform.position);
+                Rect screen = new Rect(0, 0, Screen.width, Screen.height);
+                if (screen.Contains(screenPoint))
                 {
                     float max = 1000;
                     float currdis = Vector3.Distance(transform.position, target.transform.position);
                     if (currdis > max)
                         currdis = max;
-                    float tt = (max - currdis) / (max * 2) * 0.9f + 0.1f;
-                    GUI.DrawTexture(new Rect(gg.x - lockedTexture.width * tt / 2, Screen.height - gg.y - lockedTexture.height * tt / 2, lockedTexture.width * tt, lockedTexture.height * tt), lockedTexture);
+                    float size = (max - currdis) / (max * 2) * 0.9f + 0.1f;
+                    GUI.DrawTexture(new Rect(screenPoint.x - lockedTexture.width * size / 2, Screen.height - screenPoint.y - lockedTexture.height * size / 2, lockedTexture.width * size, lockedTexture.height * size), lockedTexture);
                 }
                 else
                     target = null;

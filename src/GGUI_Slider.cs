@@ -7,17 +7,17 @@ using JsonFx.Serialization;
 public class GGUI_Slider : GGUI {
 
 
-    Slider text;
+    Slider slider;
     public override void Start()
     {
         base.Start();
-        text = GetComponent<Slider>();
+        slider = GetComponent<Slider>();
     }
 
     void Update()
     {
         // Polled every frame. The bound getter must return a boxed float.
-        text.value = (float)val.GetValue();
+        slider.value = (float)val.GetValue();
        
     }
 }

@@ -22,15 +22,15 @@ public class GameManager : MonoBehaviour
         Application.targetFrameRate=40;
         QualitySettings.SetQualityLevel(PlayerPrefs.GetInt("quality",3));
         // -1 marks a setting never saved, leaving the terrain as authored.
-        int tt = PlayerPrefs.GetInt("drawtree", -1);
+        int drawTree = PlayerPrefs.GetInt("drawtree", -1);
         float terrainerror = PlayerPrefs.GetFloat("terrainerror", -1);
-        foreach (Terrain obj in FindObjectsOfType<Terrain>())
+        foreach (Terrain terrain in FindObjectsOfType<Terrain>())
         {
-            if (tt != -1)
-                obj.drawTreesAndFoliage = tt == 1;
+            if (drawTree != -1)
+                terrain.drawTreesAndFoliage = drawTree == 1;
 
           if(terrainerror!=-1)
-            obj.heightmapPixelError = 200 - terrainerror;
+            terrain.heightmapPixelError = 200 - terrainerror;
         }
         GameGUI.values.Clear();
         GameGUI.RegisterP("pause", pause);

@@ -17,7 +17,7 @@ public class HeliCar : SimpleLand {
     public Transform propeller;
     public Transform probback;
     public Transform probvisual;
-    float valval;
+    float tilt;
     float proprot;
     Vector3 angular;
     Vector3 vectorel;
@@ -72,9 +72,9 @@ public class HeliCar : SimpleLand {
         propspeed = Mathf.SmoothDamp(propspeed, throttle * 2000, ref propupspeed, 1);
         if (flyit)
         {
-            valval = Mathf.Clamp(transform.forward.y - angular.x * 0.8f + vectorel.z * 0.1f, -1, 1);
-            probback.Rotate(0, valval * 10 * Time.deltaTime, 0, Space.Self);
-            propeller.localEulerAngles = Vector3.right * valval * 15;
+            tilt = Mathf.Clamp(transform.forward.y - angular.x * 0.8f + vectorel.z * 0.1f, -1, 1);
+            probback.Rotate(0, tilt * 10 * Time.deltaTime, 0, Space.Self);
+            propeller.localEulerAngles = Vector3.right * tilt * 15;
             probvisual.Rotate(0, propspeed * Time.deltaTime, 0);
             if (charge)
                 charge.pitch = 0.8f + propspeed * 0.0003f;
@@ -90,7 +90,7 @@ public class HeliCar : SimpleLand {
             //pitch and rol of heli
             float acomp = 30;
             float max = 75;
-            Vector3 angularvelocitydir = Quaternion.AngleAxis(rigidbody.angularVelocity.magnitude * 57.29578f * acomp / max, rigidbody.angularVelocity) * transform.up;
+            Vector3 angularvelocitydir = Quaternion.AngleAxis(rigidbody.angularVelocity.magnitude * Mathf.Rad2Deg * acomp / max, rigidbody.angularVelocity) * transform.up;
             Vector3 torqueDir = Vector3.Cross(angularvelocitydir, Vector3.up);
             float proppower = 0.5f;
             if (transform.up.y < 0)

@@ -12,7 +12,7 @@ public class TaxiTask : MonoBehaviour {
     Vector3[] poses;
     Vector3 lpos = Vector3.zero;
 
-    Vector3 upup = new Vector3(0, 4, 0);
+    Vector3 arrowOffset = new Vector3(0, 4, 0);
     
     [System.NonSerialized]
     public bool inside=false;
@@ -37,7 +37,7 @@ public class TaxiTask : MonoBehaviour {
     }
 
     void Update() {
-        arrow.position = player.position + upup;
+        arrow.position = player.position + arrowOffset;
         arrow.LookAt(lpos);
       }
 

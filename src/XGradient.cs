@@ -38,10 +38,10 @@ public class XGradient : BaseMeshEffect
       return;
 
     var vertices = aMesh.vertices;
-    var num = vertices.Length;
+    var count = vertices.Length;
     float bottomY = vertices[0].y;
     float topY = vertices[0].y;
-    for (var index = 1; index < num; ++index)
+    for (var index = 1; index < count; ++index)
     {
       var y = vertices[index].y;
       if (y > topY)
@@ -52,7 +52,7 @@ public class XGradient : BaseMeshEffect
     float uiElementHeight = topY - bottomY;
 
     var colors = aMesh.colors;
-    for (var index = 0; index < num; ++index)
+    for (var index = 0; index < count; ++index)
       colors[index] = Color32.Lerp(bottomColor, topColor, (vertices[index].y - bottomY) / uiElementHeight);
     aMesh.colors = colors;
   }

@@ -72,12 +72,12 @@ public class XHGradient : BaseMeshEffect
         bottomX = x;
       }
     }
-    float uiElementHeight = topX - bottomX;
+    float uiElementWidth = topX - bottomX;
 
     for (int i = 0; i < count; i++)
     {
       var vertex = vertexList[i];
-      vertex.color = Color32.Lerp(bottomColor, topColor, (vertexList[i].position.x - bottomX) / uiElementHeight);
+      vertex.color = Color32.Lerp(bottomColor, topColor, (vertexList[i].position.x - bottomX) / uiElementWidth);
       vertexList[i] = vertex;
     }
   }
